@@ -1,0 +1,9 @@
+namespace BelveVex.Presentation.Interface
+{
+    public interface IParentViewModel
+    {
+        IChildViewModel ActiveChildViewModel { get; set; }
+
+        bool IsActiveChild { get; }
+    }
+}
