@@ -1,6 +1,6 @@
 using System.ComponentModel;
 
-namespace EFDemo.BusinessLogic.Base
+namespace BelveVex.BusinessLogic.Base
 {
     public abstract class PropertyNotifier : INotifyPropertyChanging, INotifyPropertyChanged
     {
@@ -35,5 +35,14 @@ namespace EFDemo.BusinessLogic.Base
             }
         }
         #endregion
+
+        // A member-wise copy that carries none of this object's subscribers
+        public T Clone<T>() where T : PropertyNotifier
+        {
+            PropertyNotifier clone = (PropertyNotifier)MemberwiseClone();
+            clone._propertyChanging = null;
+            clone._propertyChanged = null;
+            return (T)clone;
+        }
     }
 }

@@ -1,5 +1,5 @@
 using System.Data.Entity.Migrations;
-namespace EFDemo.BusinessLogic.Migrations
+namespace BelveVex.BusinessLogic.Migrations
 {
     using System;
     using System.Data.Entity.Migrations;
@@ -29,7 +29,7 @@ namespace EFDemo.BusinessLogic.Migrations
                 c => new
                     {
                         CategoryID = c.Long(nullable: false, identity: true),
-                        Name = c.String(maxLength: 50),
+                        CategoryName = c.String(maxLength: 50),
                     })
                 .PrimaryKey(t => t.CategoryID);
             
@@ -38,7 +38,7 @@ namespace EFDemo.BusinessLogic.Migrations
                 c => new
                     {
                         ProductID = c.Long(nullable: false, identity: true),
-                        Name = c.String(maxLength: 50),
+                        ProductName = c.String(maxLength: 50),
                         Price = c.Decimal(precision: 18, scale: 2),
                         CategoryID = c.Long(),
                     })
@@ -51,7 +51,7 @@ namespace EFDemo.BusinessLogic.Migrations
                 c => new
                     {
                         CustomerID = c.Long(nullable: false, identity: true),
-                        FirstName = c.String(maxLength: 100),
+                        CustomerName = c.String(maxLength: 100),
                         Age = c.Short(),
                         DOB = c.DateTime(),
                         Email = c.String(maxLength: 100),
