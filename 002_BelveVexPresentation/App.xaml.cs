@@ -1,0 +1,8 @@
+using System.Windows;
+
+namespace BelveVex.Presentation
+{
+    public partial class App : Application
+    {
+    }
+}
