@@ -147,6 +147,7 @@ namespace BelveVex.Presentation
                             {
                                 Customer underLyingCustomer = DbManager.Customers.Find(ActiveCustomer.CustomerID);
                                 underLyingCustomer.CustomerName = ActiveCustomer.CustomerName;
+                                underLyingCustomer.Age = ActiveCustomer.Age;
                                 underLyingCustomer.DOB = ActiveCustomer.DOB;
                                 underLyingCustomer.Email = ActiveCustomer.Email;
                                 underLyingCustomer.Phone = ActiveCustomer.Phone;
