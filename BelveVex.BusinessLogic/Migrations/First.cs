@@ -1,4 +1,3 @@
-using System.Data.Entity.Migrations;
 namespace BelveVex.BusinessLogic.Migrations
 {
     using System;
